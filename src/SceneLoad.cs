@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SceneLoad : MonoBehaviour
+{
+    void Start()
+    {
+        // Kept across scene loads before moving on to the cover scene.
+        DontDestroyOnLoad(this.gameObject);
+        Application.LoadLevel("gamecover");
+    }
+}
