@@ -17,6 +17,7 @@ public class LevelSelectCtrl : MonoBehaviour {
         // Keys and generated items are paired by index, one item per LevelData key.
         List<string> keys = Main.GetSingle().GetKeysBySchema("LevelData");
         List<GameObject> gameObjects = maker.MakeList(keys.Count);
+        leveItems = new LevelItem[gameObjects.Count];
         for (int i = 0; i < gameObjects.Count;i++)
         {
             GameDataEditor.GDELevelDataData levelData;
@@ -26,6 +27,7 @@ public class LevelSelectCtrl : MonoBehaviour {
             // Drops the first five characters of the key, e.g. "level12" gives 12, matching Main's
             // "level"+index keys. int.Parse throws if the rest is not a number.
             gameObjects[i].GetComponent<LevelItem>().level = int.Parse(levelData.Key.Remove(0,5));
+            leveItems[i] = gameObjects[i].GetComponent<LevelItem>();
             print(gameObjects[i].GetComponent<LevelItem>().level);
             gameObjects[i].GetComponent<LevelItem>().grade = levelData.nowStars;
             if (!levelData.isunlcok)
@@ -47,6 +49,7 @@ public class LevelSelectCtrl : MonoBehaviour {
     {
         if (!evt.lockFlag)
         {
+            Main.GetSingle().GetUserData().nowlevel = evt.level;
             Main.GetSingle().nowlevel = evt.level;
             curLevel = Main.GetSingle().nowlevel;
             if (curLevel == preLevel)

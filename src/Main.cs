@@ -111,8 +111,8 @@ public class Main : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.Escape))
         {
 
-            // The back key does nothing on the "Loading" and "ingame" scenes.
-            if (Application.loadedLevelName == "Loading" || Application.loadedLevelName == "ingame")
+            // The back key does nothing on the "Loading" and "Ingame" scenes.
+            if (Application.loadedLevelName == "Loading" || Application.loadedLevelName == "Ingame")
             {
                 return;
             }

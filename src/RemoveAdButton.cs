@@ -21,9 +21,9 @@ public class RemoveAdButton : MonoBehaviour, IPointerUpHandler
     {
         if (SDKManager.Instance().isAdmobInterstitialOpen)
         {
-            // In an "InGame" level the shop also plays its slide tween; elsewhere other menus are
+            // In an "Ingame" level the shop also plays its slide tween; elsewhere other menus are
             // told to clear their selection.
-            if (Application.loadedLevelName.Contains("InGame"))
+            if (Application.loadedLevelName.Contains("Ingame"))
             {
                 wSingleton<milaTor.Widget.WidgetManager>.Instance.Push(milaTor.Widget.WidgetName.ShopPanle, true, false, false, false);
                 UITween.ShowTween("Shopmove");

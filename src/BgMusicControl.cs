@@ -1,0 +1,41 @@
+using UnityEngine;
+
+/// <summary>
+/// The background music tracks, on the Main prefab.
+/// </summary>
+public class BgMusicControl : MonoBehaviour
+{
+    private static BgMusicControl instance;
+    public static BgMusicControl GetInstance()
+    {
+        return instance;
+    }
+
+    public AudioSource[] bgMusics;
+
+    private void Awake()
+    {
+        instance = this;
+    }
+
+    /// <summary>
+    /// Plays track index alone, or silences every track when mute.
+    /// </summary>
+    public void PlayBgMusic(int index, bool mute)
+    {
+        for (int i = 0; i < bgMusics.Length; i++)
+        {
+            if (i == index && !mute)
+            {
+                if (!bgMusics[i].isPlaying)
+                {
+                    bgMusics[i].Play();
+                }
+            }
+            else
+            {
+                bgMusics[i].Stop();
+            }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public static class ChangeScene
+{
+    public static void StartChange(string sceneName)
+    {
+        Application.LoadLevel(sceneName);
+    }
+}

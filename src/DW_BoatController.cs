@@ -1,0 +1,59 @@
+using UnityEngine;
+
+/// <summary>
+/// The boat: steered by the wheel (PanCtrl) and driven by the throttle (PowerCtrl) each frame; the
+/// follow camera is handed its position. Passing an item collects it.
+/// </summary>
+public class DW_BoatController : MonoBehaviour
+{
+    private static DW_BoatController instance;
+    public static DW_BoatController GetSingle()
+    {
+        return instance;
+    }
+
+    public float maxSpeed = 10;
+    public float turnSpeed = 60;
+    public PanCtrl pan;
+    public PowerCtrl power;
+
+    private void Awake()
+    {
+        instance = this;
+    }
+
+    /// <summary>
+    /// The controls come with the UI prefab, so they are found once it is made.
+    /// </summary>
+    private void Start()
+    {
+        PanCtrl[] pans = FindObjectsOfType<PanCtrl>();
+        PowerCtrl[] powers = FindObjectsOfType<PowerCtrl>();
+        pan = pans.Length > 0 ? pans[0] : null;
+        power = powers.Length > 0 ? powers[0] : null;
+    }
+
+    private void Update()
+    {
+        if (pan != null)
+        {
+            transform.Rotate(Vector3.up, pan.SteerAnglePercent * turnSpeed * Time.deltaTime);
+        }
+        if (power != null)
+        {
+            transform.position += transform.forward * (power.PowerInputPercent * maxSpeed * Time.deltaTime);
+        }
+        ShipCamera.GetSingle().FreshPosition(transform.position);
+    }
+
+    private void OnTriggerEnter(Collider other)
+    {
+        ItemCtrl item = other.GetComponent<ItemCtrl>();
+        if (item != null && !item.isover)
+        {
+            item.StarEndAnimate();
+            GameRunCtrl.GetSingle().trigerStarNums++;
+            GameRunCtrl.GetSingle().eatMoneyTotal += LevelTimeManager.GetInstance().eatCashAward;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Referenced by IsLandsMaker.
+/// </summary>
+public class IsLandsLoader : MonoBehaviour
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The page selector's type, referenced by LevelSelectCtrl.
+/// </summary>
+public class SelectType1 : MonoBehaviour
+{
+}
