@@ -94,8 +94,15 @@ namespace UnityEngine
                     ex = (float)(m12 < 0 ? Math.PI / 2 : -Math.PI / 2);
                     ey = (float)Math.Atan2(-2 * (x * z - w * y), 1 - 2 * (y * y + z * z));
                 }
-                return new Vector3(Mathf.Repeat(ex * Mathf.Rad2Deg, 360), Mathf.Repeat(ey * Mathf.Rad2Deg, 360), Mathf.Repeat(ez * Mathf.Rad2Deg, 360));
+                return new Vector3(Degrees(ex), Degrees(ey), Degrees(ez));
             }
+        }
+
+        /// <summary>Radians as degrees in [0, 360).</summary>
+        private static float Degrees(float radians)
+        {
+            float degrees = Mathf.Repeat(radians * Mathf.Rad2Deg, 360);
+            return degrees > 359.9999f ? 0 : degrees;
         }
 
         public static Quaternion operator *(Quaternion a, Quaternion b)
