@@ -27,7 +27,7 @@ namespace Example
             Host.MakePrefab("ShopPanle", () =>
             {
                 ShopW shop = Add<ShopW>("ShopPanle", null);
-                shop.gameObject.AddComponent<UITween>().tweenName = "Shopmove";
+                Tween("Shopmove", shop.transform);
                 return shop.gameObject;
             });
             levelItemPrefab = Host.MakePrefab(null, MakeLevelItem);
