@@ -44,7 +44,6 @@ namespace UnityEngine
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
         public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-        public static Vector3 operator *(float d, Vector3 a) { return a * d; }
         public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
         public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).magnitude < 1e-5f; }
         public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
@@ -131,7 +130,6 @@ namespace UnityEngine
     public struct Rect
     {
         public Vector2 position, size;
-        public Rect(float x, float y, float width, float height) { position = new Vector2(x, y); size = new Vector2(width, height); }
         public bool Contains(Vector2 p)
         {
             return p.x >= position.x && p.y >= position.y && p.x < position.x + size.x && p.y < position.y + size.y;

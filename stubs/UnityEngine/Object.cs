@@ -156,7 +156,7 @@ namespace UnityEngine
             for (Type type = target.GetType(); type != null && type != typeof(object); type = type.BaseType)
                 foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (field.IsNotSerialized)
+                    if (field.IsDefined(typeof(NonSerializedAttribute), false))
                         field.SetValue(target, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
                     else if (!field.FieldType.IsValueType && field.FieldType != typeof(string))
                         field.SetValue(target, CopyValue(field.GetValue(target), map));
@@ -178,7 +178,7 @@ namespace UnityEngine
                 foreach (object item in list) copy.Add(CopyValue(item, map));
                 return copy;
             }
-            if (value != null && value.GetType().IsSerializable && !(value is Delegate) && !value.GetType().IsPrimitive)
+            if (value != null && value.GetType().IsDefined(typeof(SerializableAttribute), false) && !(value is Delegate) && !value.GetType().IsPrimitive)
             {
                 object copy = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(value, null);
                 CopyFields(copy, map);
