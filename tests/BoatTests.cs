@@ -159,7 +159,7 @@ public class BoatTests : SceneTest
         Assert.True(own.enabled);
         Assert.False(follow.firstCamera.enabled);
 
-        boat.transform.position = new Vector3(3, 1, 7);
+        boat.transform.position = new Vector3(3, 5, 7);
         Host.Step();
         Assert.Equal(new Vector3(3, 20, 7), follow.transform.position);
         Assert.Equal(new Vector3(0, -1, 0), follow.transform.rotation * Vector3.forward);
