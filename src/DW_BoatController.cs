@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// The boat: steered by the wheel (PanCtrl) and driven by the throttle (PowerCtrl) each frame; the
-/// follow camera is handed its position. Passing an item collects it.
+/// The boat: steered by the wheel (PanCtrl) and driven by the throttle (PowerCtrl) each frame, or,
+/// with the tilt UI shown, driven while Gas (ShipCtrlor) is held and steered by the device's tilt;
+/// the follow camera is handed its position. Passing an item collects it.
 /// </summary>
 public class DW_BoatController : MonoBehaviour
 {
@@ -16,6 +17,7 @@ public class DW_BoatController : MonoBehaviour
     public float turnSpeed = 60;
     public PanCtrl pan;
     public PowerCtrl power;
+    public ShipCtrlor gas;
 
     private void Awake()
     {
@@ -31,17 +33,32 @@ public class DW_BoatController : MonoBehaviour
         PowerCtrl[] powers = FindObjectsOfType<PowerCtrl>();
         pan = pans.Length > 0 ? pans[0] : null;
         power = powers.Length > 0 ? powers[0] : null;
+        ShipCtrlor[] gases = FindObjectsOfType<ShipCtrlor>();
+        gas = gases.Length > 0 ? gases[0] : null;
     }
 
     private void Update()
     {
-        if (pan != null)
+        if (gas != null && gas.gameObject.activeInHierarchy)
         {
-            transform.Rotate(Vector3.up, pan.SteerAnglePercent * turnSpeed * Time.deltaTime);
+            // Tilted left (x below 0) turns left; Gas drives as at full throttle.
+            if (gas.isPress)
+            {
+                transform.Rotate(Vector3.up, Input.acceleration.x * turnSpeed * Time.deltaTime);
+                transform.position += transform.forward * (maxSpeed * Time.deltaTime);
+            }
         }
-        if (power != null)
+        else
         {
-            transform.position += transform.forward * (power.PowerInputPercent * maxSpeed * Time.deltaTime);
+            // The wheel counts a counter-clockwise (left) turn as positive; the boat turns left.
+            if (pan != null)
+            {
+                transform.Rotate(Vector3.up, -pan.SteerAnglePercent * turnSpeed * Time.deltaTime);
+            }
+            if (power != null)
+            {
+                transform.position += transform.forward * (power.PowerInputPercent * maxSpeed * Time.deltaTime);
+            }
         }
         ShipCamera.GetSingle().FreshPosition(transform.position);
     }

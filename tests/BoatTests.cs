@@ -33,7 +33,7 @@ public class BoatTests : SceneTest
             Host.Touch(Finger(240, 260, TouchPhase.Moved));
             Host.Step();
         }
-        Assert.InRange(boat.transform.eulerAngles.y, 25, 35);
+        Assert.InRange(boat.transform.eulerAngles.y, 325, 335);
 
         Host.Touch(Finger(240, 260, TouchPhase.Ended));
         Host.Run(1);
@@ -63,7 +63,7 @@ public class BoatTests : SceneTest
     }
 
     [Fact]
-    public void TheControlTypeIsSavedAndPicksTheTiltUIWhoseButtonIsPolled()
+    public void TheControlTypeIsSavedAndPicksTheTiltUIWhereGasDrivesAndTiltSteers()
     {
         OpenLevel();
         ControlChoose choose = One<ControlChoose>();
@@ -75,12 +75,20 @@ public class BoatTests : SceneTest
         Restart("Ingame");
         Assert.Null(GameObject.Find("ArrowCtrl"));
         ShipCtrlor gas = One<ShipCtrlor>();
+        Transform boat = DW_BoatController.GetSingle().transform;
+        Host.Tilt(new Vector3(-0.5f, 0, 0));
         Host.Touch(Finger(1040, 160, TouchPhase.Began));
-        Host.Step();
+        Host.Run(1);
         Assert.True(gas.isPress);
+        Assert.InRange(boat.eulerAngles.y, 325, 335);
+        Assert.InRange(boat.position.z, 9, 10);
+        Assert.True(boat.position.x < -2);
         Host.Touch(Finger(1040, 160, TouchPhase.Ended));
         Host.Step();
         Assert.False(gas.isPress);
+        Vector3 stopped = boat.position;
+        Host.Step();
+        Assert.Equal(stopped, boat.position);
     }
 
     [Fact]

@@ -38,6 +38,7 @@ namespace UnityEngine
         internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         public static Touch[] touches { get; internal set; } = new Touch[0];
         public static int touchCount { get { return touches.Length; } }
+        public static Vector3 acceleration { get; internal set; }
         public static Touch GetTouch(int index) { return touches[index]; }
         public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
         public static float GetAxis(string axisName) { return axes.TryGetValue(axisName, out float v) ? v : 0; }

@@ -81,6 +81,7 @@ namespace UnityEngine
         public static void Touch(params Touch[] touches) { Input.touches = touches; }
         public static void Key(KeyCode key) { Input.keysDown.Add(key); }
         public static void Axis(string name, float value) { Input.axes[name] = value; }
+        public static void Tilt(Vector3 acceleration) { Input.acceleration = acceleration; }
         public static void Gui(Event e) { guiEvents.Enqueue(e); }
 
         /// <summary>Ends everything, as a new start of the program does; PlayerPrefs are read again from the file.</summary>
@@ -95,6 +96,7 @@ namespace UnityEngine
             guiEvents.Clear();
             pendingScene = null;
             Input.axes.Clear();
+            Input.acceleration = Vector3.zero;
             Input.EndFrame();
             Time.timeScale = 1;
             PlayerPrefs.values = null;
