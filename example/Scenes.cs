@@ -18,7 +18,7 @@ namespace Example
             Host.MakePrefab("Main", () =>
             {
                 GameObject main = new GameObject("Main");
-                main.AddComponent<Main>();
+                main.AddComponent<Main>().totalLevel = 40;
                 main.AddComponent<BgMusicControl>().bgMusics = new[] { Add<AudioSource>("MenuMusic", main.transform), Add<AudioSource>("GameMusic", main.transform) };
                 return main;
             });
@@ -226,7 +226,7 @@ namespace Example
             MakeMenu("GameOver", ui.transform, true);
 
             WinMenu win = Add<WinMenu>("WinMenu", ui.transform);
-            win.root = (RectTransform)Tween("WinMenuBg", win.transform).transform;
+            win.root = (RectTransform)Tween("WinMenuBg", win.transform, false).transform;
             win.starsRectTransform = new RectTransform[3];
             win.starEffect = new AudioSource[3];
             for (int i = 0; i < 3; i++)
@@ -235,8 +235,8 @@ namespace Example
                 win.starEffect[i] = win.starsRectTransform[i].gameObject.AddComponent<AudioSource>();
             }
             win.cashAward = Add<VerticalLayoutGroup>("CashAward", win.root).transform;
-            Transform buttons = Tween("WinMenu1", win.root, false).transform;
-            win.levelButtons = new List<Button> { Add<Button>("Next", buttons), Add<Button>("Home", buttons) };
+            Tween("WinMenu1", win.root, false);
+            win.levelButtons = new List<Button> { Add<Button>("Next", win.root), Add<Button>("Home", win.root) };
             Tween("info", win.root);
             Fill(win);
 

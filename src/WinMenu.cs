@@ -166,8 +166,9 @@ public class WinMenu : MonoBehaviour
             Main.GetSingle().GetNowLevelData(Main.GetSingle().nowlevel).nowStars = newGrade;
         }
 
-        // The next level is unlocked on every win.
-        Main.GetSingle().GetNowLevelData(Main.GetSingle().GetUserData().nowlevel + 1).isunlcok = true;
+        // The next level is unlocked on every win below the last level.
+        if (Main.GetSingle().GetUserData().nowlevel < Main.GetSingle().totalLevel)
+            Main.GetSingle().GetNowLevelData(Main.GetSingle().GetUserData().nowlevel + 1).isunlcok = true;
 
         if (showTipBeforeShowButtons)
         {

@@ -37,7 +37,7 @@ public class MenuTests : SceneTest
         Assert.Equal(Vector3.one, Named("WinMenu1").localScale);
         Host.Run(1.2f);
         Assert.Equal(Vector3.zero, Named("WinMenu1").localScale);
-        Assert.True(menu.levelButtons.TrueForAll(button => button.enabled));
+        Assert.True(menu.levelButtons.TrueForAll(button => button.enabled && button.transform.lossyScale == Vector3.one));
 
         TimeManager.scale = 0;
         menu.Hide();
@@ -117,12 +117,16 @@ public class MenuTests : SceneTest
         Assert.False(pause.gameObject.activeSelf);
     }
 
-    [Fact]
-    public void TheSkipButtonHidesOnTheLastLevel()
+    [Theory]
+    [InlineData(39, true)]
+    [InlineData(40, false)]
+    public void TheSkipButtonHidesOnlyOnTheLastLevelWhoseWinStillPaysAndSaves(int level, bool skip)
     {
-        Main.GetSingle().nowlevel = Main.main.totalLevel;
-        Open("Ingame");
-        Assert.False(Menu(false).skipbutton.activeSelf);
+        Main.GetSingle().nowlevel = Main.main.GetUserData().nowlevel = level;
+        Win(3, 1);
+        Assert.Equal(skip, Menu(false).skipbutton.activeSelf);
+        Assert.Equal(3, Main.main.GetNowLevelData(level).nowStars);
+        Assert.True(Main.main.coin > 125);
     }
 
     [Fact]
