@@ -281,7 +281,7 @@ namespace Example
             for (int i = 0; i < 3; i++)
             {
                 ItemCtrl item = Add<ItemCtrl>("Item" + i, items.transform, 0, 0, 10 + 10 * i);
-                Box(item.gameObject, 2, 2, 2, true);
+                Box(item.gameObject, 2, 12, 2, true);
                 item.outline = Go("Outline", item.transform).transform;
                 item.inside = Go("Inside", item.transform).transform;
             }

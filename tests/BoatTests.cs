@@ -43,15 +43,16 @@ public class BoatTests : SceneTest
     }
 
     [Fact]
-    public void TheThrottleDrivesTheBoatAndSnapsToZeroWhenReleasedNearZero()
+    public void TheThrottleDrivesTheBoatThroughEveryItemAndSnapsToZeroWhenReleasedNearZero()
     {
         DW_BoatController boat = OpenLevel();
         PowerCtrl power = One<PowerCtrl>();
 
         power.OnDown();
-        power.powerSlider.value = 0.5f;
-        Host.Run(1);
-        Assert.InRange(boat.transform.position.z, 4.8f, 5.2f);
+        power.powerSlider.value = 1;
+        Host.Run(3.5f);
+        Assert.InRange(boat.transform.position.z, 34.8f, 35.2f);
+        Assert.Equal(3, GameRunCtrl.GetSingle().trigerStarNums);
         Assert.Equal(boat.transform.position.z, ShipCamera.GetSingle().transform.position.z, 3);
 
         power.powerSlider.value = 0.04f;

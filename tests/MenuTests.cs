@@ -42,6 +42,10 @@ public class MenuTests : SceneTest
         TimeManager.scale = 0;
         menu.Hide();
         Assert.Equal(1, Time.timeScale);
+        Host.Open("gamecover");
+        Host.Run(2 / 60f);
+        One<LevelSelectCtrl>().getstarCount();
+        Assert.Equal(3, Main.main.nowStarCount);
     }
 
     [Theory]
