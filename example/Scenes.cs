@@ -132,7 +132,8 @@ namespace Example
             setting.music = MakeSoundButton("Music", setting.transform, true);
             setting.sound = MakeSoundButton("Sound", setting.transform, false);
             Tween("Setting", setting.transform);
-            Add<SettingPanelW>("SettingPanel", null);
+            SettingPanelW settingPanel = Add<SettingPanelW>("SettingPanel", null);
+            ((eeGames.Widget.Widget)settingPanel).OnHide.AddListener(settingPanel.OnHide);
             Tween("SettingButton", null, false);
             Add<DailyPanelW>("DailyPanel", null);
             Add<FirstPurchaseW>("FirstPurchase", null);

@@ -19,6 +19,14 @@ public class BgMusicControl : MonoBehaviour
     }
 
     /// <summary>
+    /// Starts the track SaveSetting plays, as the saved music setting says; Main is set by now.
+    /// </summary>
+    private void Start()
+    {
+        PlayBgMusic(1, !Main.GetSingle().isMusicOn);
+    }
+
+    /// <summary>
     /// Plays track index alone, or silences every track when mute.
     /// </summary>
     public void PlayBgMusic(int index, bool mute)

@@ -52,13 +52,18 @@ public class UITween : MonoBehaviour
         Target.DOScale(hideScale, tweenTime).SetEase(Ease.OutExpo).SetUpdate(true);
     }
 
+    /// <summary>
+    /// Jumps to the shown scale; a running tween on the target is stopped first.
+    /// </summary>
     public void SetShow()
     {
+        Target.DOKill();
         Target.localScale = showScale;
     }
 
     public void SetHide()
     {
+        Target.DOKill();
         Target.localScale = hideScale;
     }
 

@@ -91,6 +91,8 @@ public class CoreTests : SceneTest
         Open("gamecover");
         Setting setting = One<Setting>();
         AudioSource[] tracks = BgMusicControl.GetInstance().bgMusics;
+        Host.Step();
+        Assert.True(tracks[1].isPlaying);
 
         setting.music.OnClick();
         Assert.False(Main.main.isMusicOn);
@@ -109,6 +111,8 @@ public class CoreTests : SceneTest
         Assert.False(Main.main.isMusicOn);
         Assert.False(setting.music.isOn);
         Assert.False(setting.sound.isOn);
+        Host.Step();
+        Assert.False(BgMusicControl.GetInstance().bgMusics[1].isPlaying);
 
         setting.music.OnClick();
         Assert.Equal("True", PlayerPrefs.GetString("isMusicOn"));
@@ -132,7 +136,7 @@ public class CoreTests : SceneTest
         Assert.Equal(Vector3.zero, panel.localScale);
         Assert.False(setting.isInShow);
 
-        One<SettingPanelW>().OnHide();
+        Object.Destroy(One<SettingPanelW>().gameObject);
         Host.Run(0.5f);
         Assert.Equal(Vector3.zero, Named("SettingButton").localScale);
     }

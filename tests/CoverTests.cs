@@ -205,6 +205,10 @@ public class CoverTests : SceneTest
         scroll.BeginScorll();
         Host.Run(5);
         Assert.True(scroll.isScroll);
+        scroll.ShowNextInfo();
+        scroll.BeginScorll();
+        Host.Run(0.4f);
+        Assert.Single(System.Array.FindAll(scroll.infoScrollTween, tween => tween.transform.localScale == Vector3.one));
     }
 
     [Fact]

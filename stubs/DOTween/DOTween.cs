@@ -1,6 +1,7 @@
 // Stand-in for DOTween (DG.Tweening): delayed calls and scale / local-y tweens over frames;
-// SetUpdate(true) runs on unscaled time.
+// SetUpdate(true) runs on unscaled time; DOKill stops a target's running tweens.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace DG.Tweening
@@ -11,6 +12,7 @@ namespace DG.Tweening
 
     public class Tweener
     {
+        private static readonly List<Tweener> running = new List<Tweener>();
         private Transform target;
         private float duration, elapsed;
         private bool unscaled;
@@ -21,6 +23,7 @@ namespace DG.Tweening
         internal static Tweener Start(Transform target, float duration, Action<float> apply, TweenCallback onComplete = null)
         {
             Tweener tween = new Tweener { target = target, duration = duration, apply = apply, onComplete = onComplete };
+            running.Add(tween);
             TweenRunner.Add(tween.Step);
             return tween;
         }
@@ -30,14 +33,17 @@ namespace DG.Tweening
 
         private bool Step()
         {
-            if (!(target is null) && !target) return false;
+            if (!running.Contains(this) || !(target is null) && !target) return running.Remove(this) && false;
             elapsed += unscaled ? Time.unscaledDeltaTime : Time.deltaTime;
             float t = duration <= 0 ? 1 : Mathf.Clamp(elapsed / duration, 0, 1);
             if (apply != null) apply(ease == Ease.Linear ? t : ease == Ease.OutExpo ? TweenRunner.OutExpo(t) : 1 - (1 - t) * (1 - t));
             if (t < 1) return true;
+            running.Remove(this);
             if (onComplete != null) onComplete();
             return false;
         }
+
+        internal static int Kill(Transform target) { return running.RemoveAll(tween => ReferenceEquals(tween.target, target)); }
     }
 
     public static class DOVirtual
@@ -55,6 +61,8 @@ namespace DG.Tweening
             Vector3 from = target.localScale;
             return Tweener.Start(target, duration, t => target.localScale = from + (endValue - from) * t);
         }
+
+        public static int DOKill(this Transform target) { return Tweener.Kill(target); }
 
         public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration)
         {

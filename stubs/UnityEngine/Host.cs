@@ -87,7 +87,8 @@ namespace UnityEngine
         /// <summary>Ends everything, as a new start of the program does; PlayerPrefs are read again from the file.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in objects.ToArray()) DestroyNow(go);
+            // Objects made while others are destroyed (an OnDestroy that starts a tween) end too.
+            while (objects.Count > 0) DestroyNow(objects[0]);
             objects.Clear();
             behaviours.Clear();
             destroyQueue.Clear();
