@@ -1,7 +1,6 @@
 // Stand-in for DOTween (DG.Tweening): delayed calls and scale / local-y tweens over frames;
 // SetUpdate(true) runs on unscaled time; DOKill stops a target's running tweens.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace DG.Tweening
@@ -12,7 +11,6 @@ namespace DG.Tweening
 
     public class Tweener
     {
-        private static readonly List<Tweener> running = new List<Tweener>();
         private Transform target;
         private float duration, elapsed;
         private bool unscaled;
@@ -23,8 +21,7 @@ namespace DG.Tweening
         internal static Tweener Start(Transform target, float duration, Action<float> apply, TweenCallback onComplete = null)
         {
             Tweener tween = new Tweener { target = target, duration = duration, apply = apply, onComplete = onComplete };
-            running.Add(tween);
-            TweenRunner.Add(tween.Step);
+            TweenRunner.Add(target, tween.Step);
             return tween;
         }
 
@@ -33,17 +30,14 @@ namespace DG.Tweening
 
         private bool Step()
         {
-            if (!running.Contains(this) || !(target is null) && !target) return running.Remove(this) && false;
+            if (!(target is null) && !target) return false;
             elapsed += unscaled ? Time.unscaledDeltaTime : Time.deltaTime;
             float t = duration <= 0 ? 1 : Mathf.Clamp(elapsed / duration, 0, 1);
             if (apply != null) apply(ease == Ease.Linear ? t : ease == Ease.OutExpo ? TweenRunner.OutExpo(t) : 1 - (1 - t) * (1 - t));
             if (t < 1) return true;
-            running.Remove(this);
             if (onComplete != null) onComplete();
             return false;
         }
-
-        internal static int Kill(Transform target) { return running.RemoveAll(tween => ReferenceEquals(tween.target, target)); }
     }
 
     public static class DOVirtual
@@ -62,7 +56,7 @@ namespace DG.Tweening
             return Tweener.Start(target, duration, t => target.localScale = from + (endValue - from) * t);
         }
 
-        public static int DOKill(this Transform target) { return Tweener.Kill(target); }
+        public static int DOKill(this Transform target) { return TweenRunner.Kill(target); }
 
         public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration)
         {

@@ -1,7 +1,6 @@
 // Stand-in for HOTween (Holoville.HOTween): tweens a named Vector3 property of a Transform, with
 // relative ends, delay, loops (-1 forever, restart or yoyo), ease, OnComplete and Kill.
 using System;
-using System.Collections.Generic;
 using System.Reflection;
 using Holoville.HOTween.Plugins.Core;
 using UnityEngine;
@@ -38,19 +37,15 @@ namespace Holoville.HOTween
 
     public static class HOTween
     {
-        private static readonly List<KeyValuePair<object, TweenParms>> running = new List<KeyValuePair<object, TweenParms>>();
-
         public static void To(object p_target, float p_duration, TweenParms p_parms)
         {
             PropertyInfo property = p_target.GetType().GetProperty(p_parms.propName);
             Vector3 from = (Vector3)property.GetValue(p_target);
             Vector3 to = p_parms.plugin.End(from, p_parms.relative);
-            KeyValuePair<object, TweenParms> entry = new KeyValuePair<object, TweenParms>(p_target, p_parms);
-            running.Add(entry);
             float elapsed = -p_parms.delay;
-            TweenRunner.Add(() =>
+            TweenRunner.Add(p_target, () =>
             {
-                if (!running.Contains(entry) || p_target is UnityEngine.Object o && !o) return running.Remove(entry) && false;
+                if (p_target is UnityEngine.Object o && !o) return false;
                 elapsed += p_parms.updateType == Holoville.HOTween.UpdateType.Update ? Time.deltaTime : Time.unscaledDeltaTime;
                 if (elapsed < 0) return true;
                 int loop = (int)(elapsed / p_duration);
@@ -59,13 +54,12 @@ namespace Holoville.HOTween
                 if (p_parms.loopType != LoopType.Restart && loop % 2 == 1) t = 1 - t;
                 property.SetValue(p_target, from + (to - from) * Ease(p_parms.ease, t));
                 if (!done) return true;
-                running.Remove(entry);
                 if (p_parms.onComplete != null) p_parms.onComplete();
                 return false;
             });
         }
 
-        public static void Kill(object p_target) { running.RemoveAll(entry => entry.Key == p_target); }
+        public static void Kill(object p_target) { TweenRunner.Kill(p_target); }
 
         private static float Ease(EaseType ease, float t)
         {
