@@ -29,12 +29,9 @@ public class DW_BoatController : MonoBehaviour
     /// </summary>
     private void Start()
     {
-        PanCtrl[] pans = FindObjectsOfType<PanCtrl>();
-        PowerCtrl[] powers = FindObjectsOfType<PowerCtrl>();
-        pan = pans.Length > 0 ? pans[0] : null;
-        power = powers.Length > 0 ? powers[0] : null;
-        ShipCtrlor[] gases = FindObjectsOfType<ShipCtrlor>();
-        gas = gases.Length > 0 ? gases[0] : null;
+        pan = FindObjectOfType<PanCtrl>();
+        power = FindObjectOfType<PowerCtrl>();
+        gas = FindObjectOfType<ShipCtrlor>();
     }
 
     private void Update()

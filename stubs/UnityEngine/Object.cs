@@ -52,6 +52,12 @@ namespace UnityEngine
             return found.ToArray();
         }
 
+        public static T FindObjectOfType<T>() where T : Object
+        {
+            T[] found = FindObjectsOfType<T>();
+            return found.Length > 0 ? found[0] : null;
+        }
+
         internal Object Copy() { return (Object)MemberwiseClone(); }
     }
 
