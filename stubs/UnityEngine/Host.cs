@@ -89,7 +89,6 @@ namespace UnityEngine
         {
             // Objects made while others are destroyed (an OnDestroy that starts a tween) end too.
             while (objects.Count > 0) DestroyNow(objects[0]);
-            objects.Clear();
             behaviours.Clear();
             destroyQueue.Clear();
             loads.Clear();
