@@ -10,7 +10,7 @@ internal class TweenRunner : MonoBehaviour
     private static TweenRunner runner;
     private readonly List<(object target, Func<bool> step)> steps = new List<(object target, Func<bool> step)>();
 
-    /// <summary>Steps until the step answers false or the target's tweens are killed.</summary>
+    /// <summary>Steps until the step answers false, the target is destroyed or its tweens are killed.</summary>
     public static void Add(object target, Func<bool> step)
     {
         if (!runner)
@@ -31,7 +31,7 @@ internal class TweenRunner : MonoBehaviour
     private void Update()
     {
         foreach ((object target, Func<bool> step) entry in steps.ToArray())
-            if (steps.Contains(entry) && !entry.step()) steps.Remove(entry);
+            if (steps.Contains(entry) && (entry.target is UnityEngine.Object o && !o || !entry.step())) steps.Remove(entry);
     }
 
     public static float OutExpo(float t) { return t >= 1 ? 1 : 1 - Mathf.Pow(2, -10 * t); }

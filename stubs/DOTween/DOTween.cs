@@ -11,7 +11,6 @@ namespace DG.Tweening
 
     public class Tweener
     {
-        private Transform target;
         private float duration, elapsed;
         private bool unscaled;
         private Ease ease = Ease.OutQuad;
@@ -20,7 +19,7 @@ namespace DG.Tweening
 
         internal static Tweener Start(Transform target, float duration, Action<float> apply, TweenCallback onComplete = null)
         {
-            Tweener tween = new Tweener { target = target, duration = duration, apply = apply, onComplete = onComplete };
+            Tweener tween = new Tweener { duration = duration, apply = apply, onComplete = onComplete };
             TweenRunner.Add(target, tween.Step);
             return tween;
         }
@@ -30,7 +29,6 @@ namespace DG.Tweening
 
         private bool Step()
         {
-            if (!(target is null) && !target) return false;
             elapsed += unscaled ? Time.unscaledDeltaTime : Time.deltaTime;
             float t = duration <= 0 ? 1 : Mathf.Clamp(elapsed / duration, 0, 1);
             if (apply != null) apply(ease == Ease.Linear ? t : ease == Ease.OutExpo ? TweenRunner.OutExpo(t) : 1 - (1 - t) * (1 - t));

@@ -45,7 +45,6 @@ namespace Holoville.HOTween
             float elapsed = -p_parms.delay;
             TweenRunner.Add(p_target, () =>
             {
-                if (p_target is UnityEngine.Object o && !o) return false;
                 elapsed += p_parms.updateType == Holoville.HOTween.UpdateType.Update ? Time.deltaTime : Time.unscaledDeltaTime;
                 if (elapsed < 0) return true;
                 int loop = (int)(elapsed / p_duration);
