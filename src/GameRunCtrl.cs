@@ -40,7 +40,7 @@ public class GameRunCtrl : MonoBehaviour
     {
         ShipCamera.GetSingle().SetCamera(isFristCamera);
         itemCount = FindObjectsOfType<ItemCtrl>().Length;
-        winMenu = FindObjectsOfType<WinMenu>()[0];
+        winMenu = FindObjectOfType<WinMenu>();
         foreach (pausemenu menu in FindObjectsOfType<pausemenu>())
         {
             if (menu.isGameOverMenu)
