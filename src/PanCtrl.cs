@@ -86,9 +86,8 @@ public class PanCtrl : MonoBehaviour
             {
                 Touch touch = Input.GetTouch(i);
 
-                // Only the tracked finger's Ended phase releases the wheel; a Canceled touch does
-                // not.
-                if (touch.phase == TouchPhase.Ended && touch.fingerId == fId)
+                // The tracked finger's Ended or Canceled phase releases the wheel.
+                if ((touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) && touch.fingerId == fId)
                 {
                     isTouch = false;
                     sprite.color = new Color(1, 1, 1, 0.6f);
@@ -105,20 +104,17 @@ public class PanCtrl : MonoBehaviour
                 if (touch.fingerId == fId)
                 {
                     // If the tracked finger is absent this frame, cPoint keeps last frame's
-                    // already-offset value and is offset again below.
-                    cPoint = touch.position;
+                    // point and the wheel does not turn.
+                    cPoint = touch.position - panCenter;
                 }
             }
 
-            cPoint = cPoint - panCenter;
-
             int flag = 0;
 
-            // Comparing atan of the two points decides the sign of the swept angle; atan repeats
-            // every 180 degrees, so the sign flips when a point crosses the vertical through the
-            // centre.
-            float t1 = Mathf.Atan(cPoint.y / cPoint.x);
-            float t2 = Mathf.Atan(sPoint.y / sPoint.x);
+            // The sign of the cross product of the two points decides the sign of the swept angle:
+            // positive when the finger moved anticlockwise about the centre, on either side of it.
+            float t1 = sPoint.x * cPoint.y;
+            float t2 = sPoint.y * cPoint.x;
 
             if (t1 > t2)
             {

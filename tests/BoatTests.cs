@@ -11,7 +11,7 @@ public class BoatTests : SceneTest
     }
 
     [Fact]
-    public void ATouchOnTheWheelTurnsTheBoatAndReleaseSpringsBack()
+    public void ATouchOnTheWheelTurnsTheBoatAcrossTheVerticalAndCancelOrReleaseSpringsBack()
     {
         DW_BoatController boat = OpenLevel();
         PanCtrl wheel = One<PanCtrl>();
@@ -35,10 +35,19 @@ public class BoatTests : SceneTest
         }
         Assert.InRange(boat.transform.eulerAngles.y, 325, 335);
 
-        Host.Touch(Finger(240, 260, TouchPhase.Ended));
+        Host.Touch();
+        Host.Step();
+        Assert.Equal(90, wheel.angle, 3);
+        Host.Touch(Finger(140, 160, TouchPhase.Moved));
+        Host.Step();
+        Assert.Equal(180, wheel.angle, 3);
+        Host.Touch(Finger(140, 160, TouchPhase.Canceled));
         Host.Run(1);
-        Assert.InRange(wheel.angle, 35, 45);
-        Host.Run(1);
+        Assert.InRange(wheel.angle, 125, 135);
+        Host.Touch(Finger(320, 160, TouchPhase.Began));
+        Host.Step();
+        Host.Touch(Finger(320, 160, TouchPhase.Ended));
+        Host.Run(3);
         Assert.Equal(0, wheel.angle);
     }
 
