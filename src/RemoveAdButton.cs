@@ -25,12 +25,12 @@ public class RemoveAdButton : MonoBehaviour, IPointerUpHandler
             // told to clear their selection.
             if (Application.loadedLevelName.Contains("Ingame"))
             {
-                wSingleton<milaTor.Widget.WidgetManager>.Instance.Push(milaTor.Widget.WidgetName.ShopPanle, true, false, false, false);
+                wSingleton<eeGames.Widget.WidgetManager>.Instance.Push(eeGames.Widget.WidgetName.ShopPanle, true, false, false, false);
                 UITween.ShowTween("Shopmove");
             }
             else
             {
-                wSingleton<milaTor.Widget.WidgetManager>.Instance.Push(milaTor.Widget.WidgetName.ShopPanle, true, false, false, false);
+                wSingleton<eeGames.Widget.WidgetManager>.Instance.Push(eeGames.Widget.WidgetName.ShopPanle, true, false, false, false);
                 NotificationCenter.DefaultCenter.PostNotification(this, "SetAllUnchoosed");
             }
         }
