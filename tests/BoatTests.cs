@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 7, 8, 14 and 15: steering, parking, cameras and the minimap.</summary>
+/// <summary>Steering, parking, cameras and the minimap.</summary>
 public class BoatTests : SceneTest
 {
     private static DW_BoatController OpenLevel()

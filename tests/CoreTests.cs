@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 1 to 4: start, game data, coins, music and sound.</summary>
+/// <summary>Start, game data, coins, music and sound.</summary>
 public class CoreTests : SceneTest
 {
     [Fact]

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 11, 12, 13 and 16: free mode, the back key, the shop and panels, and tips.</summary>
+/// <summary>Free mode, the back key, the shop and panels, and tips.</summary>
 public class CoverTests : SceneTest
 {
     private static void GiveStars(int levels)

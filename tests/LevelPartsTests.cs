@@ -3,7 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 17 and 18: the level scene's parts and the editor and touch settings.</summary>
+/// <summary>The level scene's parts and the editor and touch settings.</summary>
 public class LevelPartsTests : SceneTest
 {
     [Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 5 and 6: level select and loading.</summary>
+/// <summary>Level select and loading.</summary>
 public class LevelSelectTests : SceneTest
 {
     private static LevelItem[] OpenCoverWithStars(params int[] stars)

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 9 and 10: the win menu, pause and game over, as the level's run starts them.</summary>
+/// <summary>The win menu, pause and game over, as the level's run starts them.</summary>
 public class MenuTests : SceneTest
 {
     private static GameRunCtrl Win(int passed, float timeLeft)
