@@ -46,7 +46,7 @@ public class IsLandsMaker : MonoBehaviour
 				{
 					
 					root
-						= ((GameObject)Instantiate(isLandList[i].islandPrefab)).transform;
+						= Instantiate(isLandList[i].islandPrefab).transform;
 				}
 
 				root.parent = this.transform;

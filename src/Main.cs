@@ -58,7 +58,6 @@ public class Main : MonoBehaviour
         LoadBoatData();        
         
 
-        int size = PlayerPrefs.GetInt("nowlevel", 1);
       
     }
     [ContextMenu("LoadBoatData")]

@@ -57,8 +57,7 @@ public class ObjectLayout : MonoBehaviour
 		sortedObjectList.Sort(delegate(GameObject a, GameObject b)
 		{
 			//返回 > 0 交换
-			int count = string.CompareOrdinal(a.name, b.name);
-			return count;
+			return string.CompareOrdinal(a.name, b.name);
 		});
 	}
 
