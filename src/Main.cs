@@ -239,11 +239,11 @@ public class Main : MonoBehaviour
 
     public GDELevelDataData GetNowLevelData(int levelIndex)
     {
-        GameDataEditor.GDELevelDataData boatData;
+        GameDataEditor.GDELevelDataData levelData;
 
-        GetGameDate().TryGetCustom("level" + levelIndex, out boatData);
+        GetGameDate().TryGetCustom("level" + levelIndex, out levelData);
 
-        return boatData;
+        return levelData;
     }
 
     public GDEUserDataData GetUserData()

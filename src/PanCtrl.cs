@@ -21,7 +21,7 @@ public class PanCtrl : MonoBehaviour
 
     private bool isTouch;
     private int fId;
-    private int fint = -1;
+    private int touchIndex = -1;
     private Touch nowTouch;
 
     public Image sprite;
@@ -69,7 +69,7 @@ public class PanCtrl : MonoBehaviour
                         sprite.color = new Color(1, 1, 1, 1);
                         fId = touch.fingerId;
                         nowTouch = touch;
-                        fint = i;
+                        touchIndex = i;
                         // Start and current points are kept relative to the wheel centre so
                         // Vector2.Angle measures rotation about it.
                         cPoint.Set(nowTouch.position.x, nowTouch.position.y);

@@ -113,12 +113,12 @@ public class WinMenu : MonoBehaviour
             if (oldGrade < 1)
             {
                 t += starIntervalDelay;
-                DOVirtual.DelayedCall(t, SS1);
+                DOVirtual.DelayedCall(t, ShowStar1);
             }
             else
             {
                 t += starIntervalDelay;
-                DOVirtual.DelayedCall(t, SS1);
+                DOVirtual.DelayedCall(t, ShowStar1);
             }
         }
 
@@ -127,12 +127,12 @@ public class WinMenu : MonoBehaviour
             if (oldGrade < 2)
             {
                 t += starIntervalDelay;
-                DOVirtual.DelayedCall(t, SS2);
+                DOVirtual.DelayedCall(t, ShowStar2);
             }
             else
             {
                 t += starIntervalDelay;
-                DOVirtual.DelayedCall(t, SS2);
+                DOVirtual.DelayedCall(t, ShowStar2);
             }
         }
 
@@ -141,12 +141,12 @@ public class WinMenu : MonoBehaviour
             if (oldGrade < 3)
             {
                 t += starIntervalDelay;
-                DOVirtual.DelayedCall(t, SS3);
+                DOVirtual.DelayedCall(t, ShowStar3);
             }
             else
             {
                 t += starIntervalDelay;
-                DOVirtual.DelayedCall(t, SS3);
+                DOVirtual.DelayedCall(t, ShowStar3);
             }
         }
 
@@ -317,19 +317,19 @@ public class WinMenu : MonoBehaviour
         }
     }
 
-    void SS1()
+    void ShowStar1()
     {
         PlayStarEffect(0, 1f);
         UITween.ShowTween("Star1");
     }
 
-    void SS2()
+    void ShowStar2()
     {
         PlayStarEffect(1, 1.2f);
         UITween.ShowTween("Star2");
     }
 
-    void SS3()
+    void ShowStar3()
     {
         PlayStarEffect(2, 1.4f);
         UITween.ShowTween("Star3");
