@@ -20,7 +20,7 @@ public class ModeInfo
 
     public bool UnlockFreeMode()
     {
-        return PlayerPrefs.GetInt("FreeMode", 0) == 1;
+        return freeModeUnlockContral.GetIsFreeModeUnlock() == 1;
     }
 
     public void unlockFreeMode()
